@@ -53,9 +53,7 @@ namespace ObdaLin.ZENVATIA
 			ArrayList typeList=new ArrayList();
 			foreach(System.Runtime.Remoting.ActivatedServiceTypeEntry st in System.Runtime.Remoting.RemotingConfiguration.GetRegisteredActivatedServiceTypes())
 			{
-				string s=st.ToString();
-				s=s.Substring(s.IndexOf("'")+1);
-				s=s.Substring(0,s.IndexOf("'"));
+				string s=st.TypeName+", "+st.AssemblyName;
 				typeList.Add(s);
 			}
 			string[] ret=new string[typeList.Count];

@@ -1,0 +1,10 @@
+namespace ObdaLin.Framework
+{
+	/// <summary>
+	/// 取数方式
+	/// </summary>
+	public enum tagDBMoveMethod
+	{
+		dbWholeData
+	}
+}

@@ -81,6 +81,18 @@ namespace ObdaLin.ZENVATIA
 			return value.Replace("'","''");
 		}
 
+		/// <summary>
+		/// 检查表名、字段名(可逗号分隔):只能由字母、数字、下划线、点与*组成,否则抛出异常
+		/// </summary>
+		/// <param name="name"></param>
+		/// <returns></returns>
+		internal static string SqlName(string name)
+		{
+			if(name!=null && !System.Text.RegularExpressions.Regex.IsMatch(name,@"^(\s*[\w.*]+\s*(,\s*[\w.*]+\s*)*)?$"))
+				throw new ArgumentException("名称不合法: "+name);
+			return name;
+		}
+
 		//==================再次修改为改变连接字符串时用=============================
 		/// <summary>
 		/// 建立数据库连接
@@ -199,9 +211,9 @@ namespace ObdaLin.ZENVATIA
 			string Sure_User=SQLdb.loginUser.UserNo;;
 			string Sure_Date=ObdaLin.Framework.ValidateUtil.Date_GetDate();
 
-			string sqlString=" update "+tabName+" "+
+			string sqlString=" update "+SqlName(tabName)+" "+
 				" Set sure_yn='"+Sure_YN+
-				"',sure_user='"+Sure_User+
+				"',sure_user='"+SqlValue(Sure_User)+
 				"',sure_date='"+Sure_Date+
 				"' where guid='"+SqlValue(guid)+"'";
 			SQLdb.ExecuteNonQuery(sqlString);
@@ -227,9 +239,10 @@ namespace ObdaLin.ZENVATIA
 
 		public static string NoSEQ(ObdaLin.DBAccess.DBAccess SQLdb,string SeqField,string TabName,string KeyList,string ValueList)
 		{
-			string SQLString="select max("+SeqField+") from "+TabName;
+			string SQLString="select max("+SqlName(SeqField)+") from "+SqlName(TabName);
 			string sqlCon=ObdaLin.Framework.ValidateUtil.SQLAddWhere(KeyList,ValueList);
-			SQLString=SQLString+" where "+sqlCon;
+			if(sqlCon.Length!=0)
+				SQLString=SQLString+" where "+sqlCon;
 			string newSeq="0001";
 			DataTable SeqTable=SQLdb.ExecuteQuery(SQLString);
 			if(SeqTable!=null && SeqTable.Rows.Count>0 && !(SeqTable.Rows[0][0] is DBNull))
@@ -264,7 +277,7 @@ namespace ObdaLin.ZENVATIA
 			{
 				reRecordExist.MsgString="所传参不足：TableName,KeyList,ValueList";
 			}
-			string SQLString="select guid from "+TableName+" ";
+			string SQLString="select guid from "+SqlName(TableName)+" ";
 			string sqlCon=ObdaLin.Framework.ValidateUtil.SQLAddWhere(KeyList,ValueList);
 			if (sqlCon=="")
 			{
@@ -334,7 +347,7 @@ namespace ObdaLin.ZENVATIA
 			string ValueList=(string)SQLdb.GetParam["ValueList"];
 
 			System.Data.DataTable retDataTable=null;
-			string SQLString=" select "+FldList+" from "+tabName;
+			string SQLString=" select "+SqlName(FldList)+" from "+SqlName(tabName);
 			string sqlCon=ObdaLin.Framework.ValidateUtil.SQLAddWhere(KeyList,ValueList);
 			if(sqlCon.Length!=0)
 			{
@@ -422,6 +435,7 @@ namespace ObdaLin.ZENVATIA
 			{
 				case "2":
 				case "3":
+				case "4":
 					retStr=retStr+Year.Substring(2,2);
 					if(Sys_Type=="2")
 					{
@@ -430,6 +444,10 @@ namespace ObdaLin.ZENVATIA
 					else
 					{
 						retStr=retStr+Month;
+						if(Sys_Type=="4")
+						{
+							retStr=retStr+Day;
+						}
 					}
 
 					SQLString="select * from messys15h where sys_id='"+SqlValue(Sys_Id)+"' and sys_code='"+SqlValue(Sys_Code)+"'"
@@ -460,9 +478,6 @@ namespace ObdaLin.ZENVATIA
 					ExchTable xTable=new ExchTable();
 					xTable.DataTable=temp;
 					SQLdb.AssignToExchTable("messys15h",xTable);
-					break;
-				case "4":
-					retStr=retStr+Year.Substring(2,2)+Month+Day;
 					break;
 				default:
 					break;

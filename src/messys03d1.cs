@@ -58,7 +58,7 @@ namespace ObdaLin.ZENVATIA
 			try
 			{
 				string prog_no=((string)SQLdb.GetParam["prog_no"]);
-				string SQLString="SELECT * FROM messys03d1 where prog_no='"+AppServer.SqlValue(prog_no)+"' order by prog_no,prog_no,obj_no,col_index";
+				string SQLString="SELECT * FROM messys03d1 where prog_no='"+AppServer.SqlValue(prog_no)+"' order by prog_no,form_no,obj_no,col_index";
 				DataTable dataTable=SQLdb.ExecuteQuery(SQLString);
 				ExchTable exchTb=new ExchTable(mainDataTable,KeyList);
 				exchTb.Pack(dataTable);

@@ -66,7 +66,8 @@ namespace ObdaLin.ZENVATIA.Tests
 			Assert.Equal(3,AppServer.GetOneValue(SQLdb,"messys15h","sys_13","sys_id,sys_code,sys_yy","T_S,YY,2025"));
 			Assert.Equal("A25030001",AppServer.AutoNOA(SQLdb,"2025-03-09","T_S","YYMM","t_bill","bill_no",""));
 			Assert.Equal(1,AppServer.GetOneValue(SQLdb,"messys15h","sys_03","sys_id,sys_code,sys_yy","T_S,YYMM,2025"));
-			Assert.Equal("A250309",AppServer.AutoNOA(SQLdb,"2025-03-09","T_S","YYMMDD","t_bill","bill_no",""));
+			Assert.Equal("A2503090001",AppServer.AutoNOA(SQLdb,"2025-03-09","T_S","YYMMDD","t_bill","bill_no",""));
+			Assert.Equal("A2503090002",AppServer.AutoNOA(SQLdb,"2025-03-09","T_S","YYMMDD","t_bill","bill_no",""));
 		}
 
 		[Fact]

@@ -34,7 +34,7 @@ namespace ObdaLin.Framework
 			{
 				if(i>0)
 					sqlCon=sqlCon+" and ";
-				sqlCon=sqlCon+keys[i].Trim()+"='"+ObdaLin.ZENVATIA.AppServer.SqlValue(values[i])+"'";
+				sqlCon=sqlCon+ObdaLin.ZENVATIA.AppServer.SqlName(keys[i].Trim())+"='"+ObdaLin.ZENVATIA.AppServer.SqlValue(values[i])+"'";
 			}
 			return sqlCon;
 		}

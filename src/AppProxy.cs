@@ -67,8 +67,7 @@ namespace ObdaLin.ZENVATIA
 		public ObdaLin.Framework.ExchData GetDataRoleRigth(ObdaLin.Framework.ExchData Parameters)
 		{
 			messys06h messys06h1 = new messys06h();
-			ObdaLin.Framework.ExchData reEx = messys06h1.GetDataRoleRigth(Parameters); 
-			return reEx;
+			return messys06h1.GetDataRoleRigth(Parameters); 
 		}
 		/// <summary>
 		/// 取窗口数据
@@ -78,8 +77,7 @@ namespace ObdaLin.ZENVATIA
 		public ObdaLin.Framework.ExchData GetDataFormControls(ObdaLin.Framework.ExchData Parameters)
 		{
 			messys03h messys03h1 = new messys03h();
-			ObdaLin.Framework.ExchData reEx = messys03h1.GetDataFormControls(Parameters); 
-			return reEx;
+			return messys03h1.GetDataFormControls(Parameters); 
 		}
 
 		public ObdaLin.Framework.ExchData GetDataProgGridControls(ObdaLin.Framework.ExchData Parameters)

@@ -53,8 +53,7 @@ namespace ObdaLin.ZENVATIA
 			ArrayList typeList=new ArrayList();
 			foreach(System.Runtime.Remoting.ActivatedServiceTypeEntry st in System.Runtime.Remoting.RemotingConfiguration.GetRegisteredActivatedServiceTypes())
 			{
-				string s=st.TypeName+", "+st.AssemblyName;
-				typeList.Add(s);
+				typeList.Add(st.TypeName+", "+st.AssemblyName);
 			}
 			string[] ret=new string[typeList.Count];
 			for(int i=0;i<typeList.Count;i++)
@@ -65,8 +64,7 @@ namespace ObdaLin.ZENVATIA
 		}
 		public static ObdaLin.Framework.LoginUser GetServer(string APServer)
 		{
-			ObdaLin.Framework.LoginUser loginUser=new ObdaLin.Framework.LoginUser(APServer);
-			return loginUser;
+			return new ObdaLin.Framework.LoginUser(APServer);
 		}
 
 		/// <summary>
@@ -153,8 +151,7 @@ namespace ObdaLin.ZENVATIA
 		/// <returns></returns>
 		public static System.Data.DataTable SchemaTable(DBAccess.DBAccess SQLdb, string tabName)
 		{
-			DataTable dataTable=SQLdb.SchemaTable(tabName);
-			return dataTable;
+			return SQLdb.SchemaTable(tabName);
 		}
 
 		public static System.Data.DataTable GetDataValue(ObdaLin.Framework.ExchData Parameters)
@@ -208,7 +205,7 @@ namespace ObdaLin.ZENVATIA
 		public static ObdaLin.Framework.ExchData DoSure(DBAccess.DBAccess SQLdb,string tabName,string guid)
 		{
 			string Sure_YN="Y";
-			string Sure_User=SQLdb.loginUser.UserNo;;
+			string Sure_User=SQLdb.loginUser.UserNo;
 			string Sure_Date=ObdaLin.Framework.ValidateUtil.Date_GetDate();
 
 			string sqlString=" update "+SqlName(tabName)+" "+

@@ -6,7 +6,7 @@ using Xunit;
 namespace ObdaLin.ZENVATIA.Tests
 {
 	/// <summary>
-	/// The rules that the jobs rest on: numbering, approval, existence, saving and errors.
+	/// The rules that the calls rest on: numbering, approval, existence, saving and errors.
 	/// </summary>
 	public class RecordRuleTests:ClientTestBase
 	{

@@ -342,17 +342,7 @@ namespace ObdaLin.ZENVATIA
 			string FldList=(string)SQLdb.GetParam["FldList"];
 			string KeyList=(string)SQLdb.GetParam["KeyList"];
 			string ValueList=(string)SQLdb.GetParam["ValueList"];
-
-			System.Data.DataTable retDataTable=null;
-			string SQLString=" select "+SqlName(FldList)+" from "+SqlName(tabName);
-			string sqlCon=ObdaLin.Framework.ValidateUtil.SQLAddWhere(KeyList,ValueList);
-			if(sqlCon.Length!=0)
-			{
-				SQLString=SQLString+" where "+sqlCon;
-
-				retDataTable=SQLdb.ExecuteQuery(SQLString);
-			}
-			return retDataTable;
+			return GetFldValue(SQLdb,tabName,FldList,KeyList,ValueList);
 		}
 		//返回第一个值
 
@@ -371,7 +361,7 @@ namespace ObdaLin.ZENVATIA
 		public static System.Data.DataTable GetFldValue(ObdaLin.DBAccess.DBAccess SQLdb,string tabName,string FldList,string KeyList,string ValueList)
 		{
 			System.Data.DataTable retDataTable=null;
-			string SQLString=" select "+FldList+" from "+tabName;
+			string SQLString=" select "+SqlName(FldList)+" from "+SqlName(tabName);
 			string sqlCon=ObdaLin.Framework.ValidateUtil.SQLAddWhere(KeyList,ValueList);
 			if(sqlCon.Length!=0)
 			{
